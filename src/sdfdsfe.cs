@@ -1,0 +1,16 @@
+using UnityEngine;
+using System.Collections;
+
+public class sdfdsfe: MonoBehaviour {
+
+	void Start() {
+		print("Starting " + Time.time);
+		StartCoroutine(WaitAndPrint(2.0f));
+		print("Before WaitAndPrint Finishes " + Time.time);   
+	}
+	 
+	IEnumerator WaitAndPrint(float waitTime) {
+		yield return new WaitForSeconds(waitTime);
+		print("WaitAndPrint " + Time.time);
+	}
+}
