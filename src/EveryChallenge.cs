@@ -11,7 +11,7 @@ public class EveryChallenge : MonoBehaviour
     public NumberSprite second;
     private DateTime time;
     private float tempTime;
-    private string urlServer = "http://203.0.113.10/Clump/index.php/serviceconf/getModelConf/";
+    public string urlServer = "http://203.0.113.10/Clump/index.php/serviceconf/getModelConf/";
     private string idApplication = "YOUR_APP_ID";
     private string moduleNameDailyLogIn = "/DailyChallenge";
     private string url = string.Empty;
@@ -43,7 +43,7 @@ public class EveryChallenge : MonoBehaviour
             print("xxxx");
             time = time.AddSeconds(1);
 
-            ts = time.Date.AddDays(1) - time.AddHours(8);
+            ts = time.AddHours(8).Date.AddDays(1) - time.AddHours(8);
 
             hour.Refresh(ts.Hours);
             minute.Refresh(ts.Minutes);
