@@ -95,6 +95,7 @@ public class ScriptTests
         File.WriteAllText(Path.Combine(dir, "YOUR_APP_ID", "DailyChallenge"), "{\"timestamp\": " + new DateTimeOffset(2026, 12, 13, 20, 0, 0, TimeSpan.Zero).ToUnixTimeSeconds() + "}");
         EveryChallenge fixedTime = DailyChallenge(new Uri(dir + "/").AbsoluteUri);
         Steps(8, 0.125f);
+        Directory.Delete(dir, true);
         Assert.Equal(20 * 3600 - 1, SecondsShown(fixedTime));
 
         EveryChallenge down = DailyChallenge("http://127.0.0.1:1/");
@@ -120,6 +121,7 @@ public class ScriptTests
             x.ico = new GameObject("ico").AddComponent<UITexture>();
         });
         Steps(2, 0.125f);
+        File.Delete(icoFile);
         Assert.Equal("12", Read(c.level));
         Assert.Equal("345", Read(c.score));
         Assert.Equal("玩家Li", c.userName.text);
