@@ -6,13 +6,7 @@ public class UIChallenge
 {
     public static string Md5Sum(string input)
     {
-        byte[] hash = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(input));
-        StringBuilder hex = new StringBuilder();
-        foreach (byte b in hash)
-        {
-            hex.Append(b.ToString("x2"));
-        }
-        return hex.ToString();
+        return Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes(input)));
     }
 
     public static DateTime GetDate(long timestamp)
