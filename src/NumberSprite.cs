@@ -17,14 +17,19 @@ public class NumberSprite : MonoBehaviour
     public string gstrv_name = string.Empty;
 
     private Vector3 lvv_anchor = Vector3.zero;
+    private bool lbv_anchorInit;
 
     void Start()
     {
-        InitLvv_anchor();
+        if (!lbv_anchorInit)
+        {
+            InitLvv_anchor();
+        }
     }
 
     void InitLvv_anchor()
     {
+        lbv_anchorInit = true;
         switch (pivot)
         {
             case enum_pivot.left:
@@ -424,7 +429,7 @@ public class NumberSprite : MonoBehaviour
 
     public void Refresh(int val)
     {
-        if (lvv_anchor == Vector3.zero)
+        if (!lbv_anchorInit)
         {
             InitLvv_anchor();
         }

@@ -42,6 +42,16 @@ public class ScriptTests
 
         n.Refresh(1234);
         Assert.Contains("n is Subscript out of range", log.ToString());
+
+        // centre pivot around the origin, shown before its Start and again after: the digit keeps its place
+        NumberSprite c = Digits("c", 3);
+        c.pivot = NumberSprite.enum_pivot.center;
+        foreach (UISprite s in c.guisv_sprites) s.transform.localPosition += new Vector3(10, 0, 0);
+        c.Refresh(5);
+        Engine.Step(0.125f);
+        c.Refresh(5);
+        c.Refresh(5);
+        Assert.Equal(0f, c.guisv_sprites[0].transform.localPosition.x);
     }
 
     [Fact]
