@@ -429,6 +429,7 @@ public class NumberSprite : MonoBehaviour
 
     public void Refresh(int val)
     {
+        CancelInvoke();
         if (!lbv_anchorInit)
         {
             InitLvv_anchor();

@@ -140,6 +140,8 @@ namespace UnityEngine
             Engine.invokes.Add(Tuple.Create(this, methodName, Time.time + time));
         }
 
+        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.Item1 == this); }
+
         public static void print(object message) { Debug.Log(message); }
     }
 
