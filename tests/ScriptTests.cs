@@ -374,7 +374,7 @@ public class ScriptTests
     [Fact]
     public void ScriptsPrintTheirLines()
     {
-        Make<sdfdsfe>("wait", s => { });
+        Make<WaitAndPrintTest>("wait", s => { });
         Engine.Step(0.125f);
         Assert.Equal("Starting 0.125\nBefore WaitAndPrint Finishes 0.125\n", log.ToString());
         Steps(16, 0.125f);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class sdfdsfe: MonoBehaviour {
+public class WaitAndPrintTest : MonoBehaviour {
 
 	void Start() {
 		print("Starting " + Time.time);
