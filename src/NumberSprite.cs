@@ -21,14 +21,15 @@ public class NumberSprite : MonoBehaviour
 
     void Start()
     {
-        if (!lbv_anchorInit)
-        {
-            InitLvv_anchor();
-        }
+        InitLvv_anchor();
     }
 
     void InitLvv_anchor()
     {
+        if (lbv_anchorInit)
+        {
+            return;
+        }
         lbv_anchorInit = true;
         switch (pivot)
         {
@@ -430,10 +431,7 @@ public class NumberSprite : MonoBehaviour
     public void Refresh(int val)
     {
         CancelInvoke();
-        if (!lbv_anchorInit)
-        {
-            InitLvv_anchor();
-        }
+        InitLvv_anchor();
 
         if (val < 10 && guisv_sprites.Length >= 1)
         {
